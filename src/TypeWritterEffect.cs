@@ -1,0 +1,37 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TypeWritterEffect : MonoBehaviour
+{
+    public Text input;
+    public Text Output;
+    public string Text;
+    public int i;
+    private char[] Characters;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        Characters = input.text.ToCharArray();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Starts a new coroutine every frame. Each one waits 10 real seconds, then appends at most
+        // one character.
+        StartCoroutine(TypeWritter());
+    }
+
+    IEnumerator TypeWritter() {
+        yield return new WaitForSecondsRealtime(10f);
+        // i is raised before use, so starting from 0 the first character appended is
+        // Characters[1].
+        if(i < input.text.Length-1) {
+            i++;
+            Output.text = Output.text + Characters[i].ToString();
+        }
+    }
+}
