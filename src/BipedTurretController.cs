@@ -33,7 +33,7 @@ public class BipedTurretController : MonoBehaviour
             } else {
                 ps.Play();
             }
-            if(actualTime > coolDown) {
+            if(actualTime >= coolDown) {
                 missileShooted = Instantiate(missile, new Vector2(shootPoint.position.x, shootPoint.position.y), transform.rotation);
                 // Scaled deltaTime shrinks with timeScale and the division restores it. Example:
                 // 0.016 × 0.5 × 100 = 0.8 at scale 1; at scale 0.5, 0.008 × 0.5 × 100 × 2 = 0.8.

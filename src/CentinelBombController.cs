@@ -36,7 +36,7 @@ public class CentinelBombController : MonoBehaviour
     }
 
     void CountDown() {
-        if(DetonationCountdown >= detonationTime) {
+        if(DetonationCountdown >= 0) {
             DetonationCountdown = DetonationCountdown - Time.deltaTime;
         } else if (DetonationCountdown < 0) {
             // Sound and particles are restarted each frame until the delayed destroy happens.

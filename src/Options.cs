@@ -107,8 +107,9 @@ public class Options : MonoBehaviour
                 // Keeps the current size and changes only the full screen flag.
                 Screen.SetResolution(Screen.width, Screen.height, fullscreen);
             } else if(selection == 5) {
-                // Flips the flag. The label follows later in this Update.
+                // Flips the flag and the volume. The label follows later in this Update.
                 muted = !muted;
+                AudioListener.volume = muted ? 0f : 1f;
             }
         }
     }

@@ -27,11 +27,9 @@ public class TypeWritterEffect : MonoBehaviour
 
     IEnumerator TypeWritter() {
         yield return new WaitForSecondsRealtime(10f);
-        // i is raised before use, so starting from 0 the first character appended is
-        // Characters[1].
-        if(i < input.text.Length-1) {
-            i++;
+        if(i < input.text.Length) {
             Output.text = Output.text + Characters[i].ToString();
+            i++;
         }
     }
 }
