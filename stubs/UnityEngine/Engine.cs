@@ -65,6 +65,7 @@ namespace UnityEngine
             {
                 Time.deltaTime = fixedStep;
                 Broadcast("FixedUpdate");
+                StartNew();
                 Physics2D.Step(fixedStep);
             }
             Time.deltaTime = scaled;
@@ -83,14 +84,20 @@ namespace UnityEngine
             down.Clear();
         }
 
-        /// <summary>Starts behaviours that have not started, then sends the message to the enabled ones.</summary>
-        static void Broadcast(string message)
+        /// <summary>Sends Start to the enabled behaviours that have not started.</summary>
+        static void StartNew()
         {
             foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.enabled && !b.started))
             {
                 b.started = true;
                 Send(b, "Start");
             }
+        }
+
+        /// <summary>Starts new behaviours, then sends the message to the enabled ones.</summary>
+        static void Broadcast(string message)
+        {
+            StartNew();
             foreach (MonoBehaviour b in Live<MonoBehaviour>())
                 if (b.enabled) Send(b, message);
         }

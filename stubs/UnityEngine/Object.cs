@@ -18,6 +18,8 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
+        public static T[] FindObjectsOfType<T>() where T : Component => Engine.Live<T>().ToArray();
+
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
             => (T)(Object)Engine.Clone((GameObject)(Object)original, position, rotation);
     }
