@@ -94,8 +94,10 @@ public class EnemyTests : Stage
         Run(0.5f);
         GameObject first = centinel.missileShooted;
         Assert.True(first);
-        Assert.InRange(Vector2.Distance(centinel.transform.position, new Vector2(2, 2)), 0.23f, 0.26f);
-        Assert.InRange(Vector2.Distance(centinel.transform.position, new Vector2(0, 0.5f)), 2.24f, 2.27f);
+        // 0.5 s at speed 0.5 along (-0.8, -0.6), toward half a unit above the player.
+        Vector3 at = centinel.transform.position;
+        Assert.InRange(2 - at.x, 0.19f, 0.201f);
+        Assert.Equal(0.75, (2 - at.y) / (2 - at.x), 2);
         Run(0.4f);
         Assert.Same(first, centinel.missileShooted);
         Run(0.3f);
