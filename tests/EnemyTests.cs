@@ -8,7 +8,7 @@ public class EnemyTests : Stage
 
     public EnemyTests() => camera = MainCamera();
 
-    T Enemy<T>(float x, GameObject missile = null) where T : MonoBehaviour, new()
+    T Enemy<T>(float x) where T : MonoBehaviour, new()
     {
         GameObject enemy = Thing(typeof(T).Name, x, 0, "Enemy");
         enemy.AddComponent<BoxCollider2D>();
