@@ -35,9 +35,9 @@ public class BipedTurretController : MonoBehaviour
             }
             if(actualTime >= coolDown) {
                 missileShooted = Instantiate(missile, new Vector2(shootPoint.position.x, shootPoint.position.y), transform.rotation);
-                // Scaled deltaTime shrinks with timeScale and the division restores it. Example:
-                // 0.016 × 0.5 × 100 = 0.8 at scale 1; at scale 0.5, 0.008 × 0.5 × 100 × 2 = 0.8.
-                missileShooted.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector2.right * Time.deltaTime * shootSpeed * 100f * (1/Time.timeScale));
+                // The physics step, not the frame's time, sets the speed, so it is the same at any
+                // frame rate and under slow motion. Example: 0.02 × 0.5 × 100 = 1.
+                missileShooted.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector2.right * Time.fixedDeltaTime * shootSpeed * 100f);
                 actualTime = 0;
             } 
         }

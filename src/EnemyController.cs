@@ -41,7 +41,7 @@ public class EnemyController : MonoBehaviour
         if(isRigt == -1) {
             transform.rotation = new Quaternion(0, 180f, 0, 0);
         } else if(isRigt == 1) {
-           transform.rotation = new Quaternion(0, 0f, 0, 0);
+           transform.rotation = new Quaternion(0, 0f, 0, 1);
         }
 
         if(overlapContent = Physics2D.OverlapCircle(gameObject.transform.position, detectionRadius, playerMask)) {
@@ -51,9 +51,9 @@ public class EnemyController : MonoBehaviour
                 transform.Translate(new Vector2(1,0) * Time.deltaTime * -speed);
             } else if(actualTime >= coolDown) {
                 missileShooted = Instantiate(missile, new Vector2(shootPoint.position.x, shootPoint.position.y), transform.rotation);
-                // Same velocity formula as the biped turret. deltaTime × shootSpeed × 100 is
-                // divided by timeScale to keep the speed under slow motion.
-                missileShooted.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector2.right * Time.deltaTime * shootSpeed * 100f * (1/Time.timeScale));
+                // Fires along local -x, the way it walks, at the biped turret's speed: in FixedUpdate
+                // deltaTime is the physics step, which slow motion leaves as it is.
+                missileShooted.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector2.right * Time.deltaTime * -shootSpeed * 100f);
                 actualTime = 0;
             } 
         }

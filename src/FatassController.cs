@@ -46,7 +46,7 @@ public class FatassController : MonoBehaviour
         if(isRigt == -1) {
             transform.rotation = new Quaternion(0, 180f, 0, 0);
         } else if(isRigt == 1) {
-           transform.rotation = new Quaternion(0, 0f, 0, 0);
+           transform.rotation = new Quaternion(0, 0f, 0, 1);
         }
 
         if(overlapContent = Physics2D.OverlapCircle(gameObject.transform.position, detectionRadius, playerMask)) {
@@ -62,10 +62,10 @@ public class FatassController : MonoBehaviour
                 missileShooted = Instantiate(missile, new Vector2(shootPoint.position.x, shootPoint.position.y), transform.rotation);
                 missileShooted1 = Instantiate(missile1, new Vector2(shootPoint.position.x + 0.2f , shootPoint.position.y + 0.2f), transform.rotation);
                 // Side missiles launch upward at random speed. Example: 0.02 × (0.5+2) × 100..200
-                // gives 5..10 at timeScale 1.
-                missileShooted1.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector2.up * Time.deltaTime * (shootSpeed + 2) * Random.Range(100f, 200f)* (1/Time.timeScale));
+                // gives 5..10.
+                missileShooted1.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector2.up * Time.deltaTime * (shootSpeed + 2) * Random.Range(100f, 200f));
                 missileShooted2 = Instantiate(missile2, new Vector2(shootPoint.position.x - 0.2f , shootPoint.position.y + 0.2f), transform.rotation);
-                missileShooted2.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector2.up * Time.deltaTime * (shootSpeed + 4) * Random.Range(100f, 200f) * (1/Time.timeScale));
+                missileShooted2.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector2.up * Time.deltaTime * (shootSpeed + 4) * Random.Range(100f, 200f));
 
                 // The detected object must carry a HealthController.
                 overlapContent.gameObject.GetComponent<HealthController>().health -= 50;

@@ -29,7 +29,8 @@ public class EnemyTests : Stage
         Engine.Step(Frame);
         GameObject first = turret.missileShooted;
         Assert.True(first);
-        Assert.True(first.GetComponent<Rigidbody2D>().velocity.x < 0);
+        float speed = first.GetComponent<Rigidbody2D>().velocity.x;
+        Assert.True(speed < 0);
         Assert.True(turret.ps.isPlaying);
         Run(0.9f);
         Assert.Same(first, turret.missileShooted);
@@ -40,6 +41,12 @@ public class EnemyTests : Stage
         GameObject last = turret.missileShooted;
         Run(2);
         Assert.Same(last, turret.missileShooted);
+
+        // At another frame rate the missile flies as fast.
+        player.transform.position = new Vector3(0.8f, 0, 0);
+        Engine.Step(2 * Frame);
+        Assert.NotSame(last, turret.missileShooted);
+        Assert.Equal(speed, turret.missileShooted.GetComponent<Rigidbody2D>().velocity.x, 4);
     }
 
     void MissileHitsThePlayer(Action<GameObject> arm, Vector2 velocity)
@@ -164,7 +171,7 @@ public class EnemyTests : Stage
         RunUntil(() => enemy.missileShooted, 3);
         Assert.InRange(enemy.transform.position.x, -1.05f, -0.95f);
         GameObject first = enemy.missileShooted;
-        Assert.True(first.GetComponent<Rigidbody2D>().velocity.x > 0);
+        Assert.True(first.GetComponent<Rigidbody2D>().velocity.x < 0);
         Run(0.9f);
         Assert.Same(first, enemy.missileShooted);
         Run(0.2f);

@@ -8,6 +8,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
+        public static float fixedDeltaTime => Engine.fixedStep;
         public static float timeScale = 1f;
         public static float realtimeSinceStartup;
     }
