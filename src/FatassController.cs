@@ -46,7 +46,7 @@ public class FatassController : MonoBehaviour
         if(isRigt == -1) {
             transform.rotation = new Quaternion(0, 180f, 0, 0);
         } else if(isRigt == 1) {
-           transform.rotation = new Quaternion(0, 0f, 0, 1);
+           transform.rotation = Quaternion.identity;
         }
 
         if(overlapContent = Physics2D.OverlapCircle(gameObject.transform.position, detectionRadius, playerMask)) {
