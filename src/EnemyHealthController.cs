@@ -13,7 +13,7 @@ public class EnemyHealthController : MonoBehaviour
     {
         cc = Camera.main.GetComponent<CameraController>();
         // The integer overload excludes the maximum, so the index runs 0..Length-1.
-        selectedDrop = Mathf.FloorToInt(Random.Range(0, drops.Length));
+        selectedDrop = Random.Range(0, drops.Length);
         // Rolls 0..99 once at spawn. A drop needs diceRoll >= probabilityPercentage, so 30 gives a
         // drop on 70 of 100 rolls.
         diceRoll = Random.Range(0,100);
@@ -24,7 +24,7 @@ public class EnemyHealthController : MonoBehaviour
     {
         if(health <= 0) {
             if(diceRoll >= probabilityPercentage) {
-                Instantiate(drops[selectedDrop], new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(drops[selectedDrop], transform.position, Quaternion.identity);
             }
             // Destroy takes effect at frame end, so the shake below still runs.
             Destroy(gameObject);
